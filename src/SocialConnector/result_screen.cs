@@ -195,6 +195,10 @@ namespace SocialConnector {
 			}
 			yield return new WaitForSeconds(0.1f);
 			// Stars and high scores are saved only on a clear; the failure path never writes them.
+			// ハイスコア更新
+			if(gamemain.score > StageSelect.Hiscore[StageSelect.stagenambers]){
+				StageSelect.Hiscore[StageSelect.stagenambers] = gamemain.score;
+			}
 			PlayerPrefsX.SetIntArray("Stars", StageSelect.stagestars);
 			PlayerPrefsX.SetIntArray("scorehi", StageSelect.Hiscore);
 			yield return new WaitForSeconds(0.1f);
