@@ -85,8 +85,9 @@ public class Music : MonoBehaviour
 		if (!playing)
 			return;
 		seconds += Time.deltaTime;
-		int u = (int)Mathf.Floor(Position());
-		int b = (int)Mathf.Floor(Position() / At(Position()).UnitPerBeat);
+		float position = Position();
+		int u = (int)Mathf.Floor(position);
+		int b = (int)Mathf.Floor(position / At(position).UnitPerBeat);
 		unitChanged = u != unit;
 		beatChanged = b != beat;
 		unit = u;
