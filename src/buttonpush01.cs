@@ -5,7 +5,7 @@ public class buttonpush01 : MonoBehaviour {
 
 	public Text HitStateText01;
 
-	private GameObject listButton;
+	private GameObject hitEfx;
 
 	public Animation anim;
 	public Animation playeranim;
@@ -29,9 +29,9 @@ public class buttonpush01 : MonoBehaviour {
                         if( gamemain.hitflag1 >0f && gamemain.notenumbers > notesubnumbers )
 							{
 						 
-							listButton=Instantiate(gamemain.FxPrefab) as GameObject;
-                            listButton.transform.SetParent(gamemain.But01.transform,false);
-                            Destroy(listButton,0.6f);
+							hitEfx=Instantiate(gamemain.FxPrefab);
+                            hitEfx.transform.SetParent(gamemain.But01.transform,false);
+                            Destroy(hitEfx,0.6f);
                           
                             if(gamemain.dobhit1+gamemain.dobhit2+gamemain.dobhit3 >1)
 							gamemain.wavehit1++;

@@ -5,7 +5,7 @@ public class buttonpush02 : MonoBehaviour {
 
 	public Text HitStateText01;
 
-	private GameObject listButton;
+	private GameObject hitEfx;
 
 	public Animation anim;
 	public Animation playeranim;
@@ -32,9 +32,9 @@ public class buttonpush02 : MonoBehaviour {
              if( gamemain.hitflag2 >0f && gamemain.notenumbers2 > notesubnumbers )
 							{
 						 
-							listButton=Instantiate(gamemain.FxPrefab) as GameObject;
-                            listButton.transform.SetParent(gamemain.But02.transform,false);
-                            Destroy(listButton,0.6f);
+							hitEfx=Instantiate(gamemain.FxPrefab);
+                            hitEfx.transform.SetParent(gamemain.But02.transform,false);
+                            Destroy(hitEfx,0.6f);
                           
                             if(gamemain.dobhit1+gamemain.dobhit2+gamemain.dobhit3 >1)
 							gamemain.wavehit1++;
