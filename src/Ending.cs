@@ -12,7 +12,7 @@ public class Ending : MonoBehaviour {
 	void Update () {
 		
 		// Turns on the fade object every frame once the musical time passes 420.
-		if(Music.MusicalTime > 420 !=false){
+		if(Music.MusicalTime > 420){
 			fedepl.SetActive(true);
 		}
 		

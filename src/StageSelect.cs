@@ -187,10 +187,8 @@ public class StageSelect : MonoBehaviour {
 					iconFX[i].SetActive(true);
 			}
         
-        int a_num =stagestars[0];
-
 	    if(stagestars[0] <10)
-		if(stagestars[a_num]==0)
+		if(stagestars[stagestars[0]]==0)
 			{
 			iconFX[stagestars[0]].SetActive(true);
 

@@ -176,8 +176,6 @@ namespace SocialConnector {
 			
 			// SE再生
 			yield return new WaitForSeconds(0.2f);
-			resultcltext = GetComponent<Text> ().text;
-			GetComponent<Text> ().text = resultcltext ;
 			audiose.PlayOneShot(resultse03);
 			StageClearEfx.SetActive(true);
 			
@@ -338,8 +336,7 @@ namespace SocialConnector {
 				Fadeout_obj.SetActive(true);
 				yield return new WaitForSeconds(2f);
 				// Retry reloads the scene that is currently loaded.
-				string sceneName = Application.loadedLevelName;
-				Application.LoadLevel(sceneName);
+				Application.LoadLevel(Application.loadedLevelName);
 				break;
 			case 2:
 				// ステージ選択画面へ
