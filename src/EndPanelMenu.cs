@@ -6,13 +6,13 @@ public class EndPanelMenu : MonoBehaviour {
 	GameObject obj;
 
 	void Start () {
-		StartCoroutine("FadeOutGoToENDING");
+		StartCoroutine("FadeOutGoToHowToPlay");
 	}
 
 	void Update () {
 	}
 	
-	private IEnumerator FadeOutGoToENDING(){
+	private IEnumerator FadeOutGoToHowToPlay(){
 		yield return new WaitForSeconds(.05f);
 		
 		obj = GameObject.Find("TitleBGM");
