@@ -20,10 +20,10 @@ public class ComboTxtFX : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 	
-		// Fades only every third frame, because count cycles 0, 1, 2 and then resets.
+		// Fades every second frame: count is set back to 0 and counted up to 1 in the same frame.
 		if (count == 2) {
 			
-			// Once alpha drops below zero it restarts at 1. With mode 1 that gives 1, 0.95, 0.9,
+			// Once alpha drops below zero it restarts at 1. With mode 1 that gives 0.95, 0.9,
 			// and so on.
 			if (alpha<0) {alpha = 1;}
 			
